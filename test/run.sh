@@ -21,6 +21,12 @@ ok 'newer version: box, then update.exe with the package and the program, and th
 try 3.3
 [ "$(cat "$o")" = '3.3 is the newest version' ]
 ok 'same version: no box, CheckUpdate returns'
+LANG=de_DE.UTF-8 try 3.3
+[ "$(cat "$o")" = '3,3 is the newest version' ]
+ok 'same version, comma locale: the version is read as 3.3, not 33'
+try 'Not found' 1
+[ $box = yes ] && [ ! -s "$o" ]
+ok 'text that is no version: error box, and the program ends'
 try '' 1
 [ $box = yes ] && [ ! -s "$o" ]
 ok 'no server: error box, and the program ends'

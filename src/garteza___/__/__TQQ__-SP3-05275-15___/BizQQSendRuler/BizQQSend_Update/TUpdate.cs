@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -60,11 +61,12 @@ namespace BizQQSend.Update
         public static void CheckUpdate(int AppID, string WebUrl)
         {
             string pageCode = GetUrlText(new Uri("http://validate.vendor.example/ver.asp?softid=qiyeqq"), Encoding.Default, 30);
-            if (!string.IsNullOrEmpty(pageCode))
+            double ver;
+            if (double.TryParse(pageCode, NumberStyles.Float, CultureInfo.InvariantCulture, out ver))
             {
-                if (Convert.ToDouble(pageCode) > Var)
+                if (ver > Var)
                 {
-                    MessageBox.Show(string.Format("软件已升级到 {0:F1} 版，点击确定后软件将自动升级到最新版本。", double.Parse(pageCode)));
+                    MessageBox.Show(string.Format("软件已升级到 {0:F1} 版，点击确定后软件将自动升级到最新版本。", ver));
                     try
                     {
                         Process.Start(WebUrl);
