@@ -3,7 +3,7 @@ PORT = 8089
 
 all: bin/BizQQSend.Update.dll bin/Example.exe bin/update.exe
 
-bin/BizQQSend.Update.dll: $(wildcard src/*/*/*/BizQQSendRuler/BizQQSend_Update/*.cs)
+bin/BizQQSend.Update.dll: $(wildcard src/BizQQSend.Update/*.cs)
 	mkdir -p bin
 	$(MCS) -t:library -r:System.Windows.Forms.dll -out:$@ $^
 
